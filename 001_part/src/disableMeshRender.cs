@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class disableMeshRender : MonoBehaviour
+{
+
+	public disableMeshRender ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+	}
+	
+	public virtual void Main (){
+	}
+}
