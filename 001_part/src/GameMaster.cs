@@ -205,7 +205,7 @@ public class GameMaster : MonoBehaviour {
 	/// The key and arrow show 3 s after the new spawns. The message clears 4 s later, about 7 s in
 	/// all.
 	/// </summary>
-	IEnumerator secondWall() {
+	public IEnumerator secondWall() {
 		newSpawns1.SetActive(true);
 		yield return new WaitForSeconds(3);
 		keyMain.SetActive (true);

@@ -33,6 +33,15 @@ public partial class civCollider : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Turns the civilian on and lets the hanging can fall.
+	/// </summary>
+	public virtual void vaiPorra (){
+		civ.SetActive(true);
+		if(can)
+			((Rigidbody)can.GetComponent(typeof(Rigidbody))).useGravity = true;
+	}
+	
 	public virtual void Main (){
 	}
 }

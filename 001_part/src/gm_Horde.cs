@@ -196,7 +196,7 @@ public class gm_Horde : MonoBehaviour {
 		yield return new WaitForSeconds 	(  1  );
 		
 		// AQUI COMEÇA
-		countDown countDown  = ( countDown )countDownObj.GetComponent ( "countDown" );
+		countdownTimer countDown  = ( countdownTimer )countDownObj.GetComponent ( "countdownTimer" );
 		// Time is in seconds: 10 * 60 gives a 600-second countdown.
 		countDown.timeInSeconds = 10 * 60; // cuidado aqui 10 * 60 seja a variavel que aumenta a cara do cara ! like -> score += valor;
 		countDown.Init();

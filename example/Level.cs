@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class Level
+{
+	public static void CityFinal() { Scenes.MainCamera("mainCamera"); }
+}
