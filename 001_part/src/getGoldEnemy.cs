@@ -71,7 +71,7 @@ public class getGoldEnemy : MonoBehaviour {
 								
 						// When the cap leaves n at 0, the gold label is left as it was.
 						if ( n != 0 )	
-								((TextMesh)gText.GetComponent(typeof(TextMesh))).text = "Gold: " + gm_Horde.gold;
+								((TextMesh)gText.GetComponent(typeof(TextMesh))).text = "Gold: " + PlayerGeneral.Gold;
 								
 					yield return new WaitForSeconds 	(1);
 					
@@ -91,7 +91,7 @@ public class getGoldEnemy : MonoBehaviour {
 								goldText.animation.Play("damage");
 								
 								if ( n != 0 )	
-								((TextMesh)gText.GetComponent(typeof(TextMesh))).text = "Gold: " + gm_Horde.gold;
+								((TextMesh)gText.GetComponent(typeof(TextMesh))).text = "Gold: " + PlayerGeneral.Gold;
 								
 					yield return new WaitForSeconds 	(1);
 					
@@ -112,7 +112,7 @@ public class getGoldEnemy : MonoBehaviour {
 								goldText.animation.Play("damage");
 								
 								if ( n != 0 )	
-								((TextMesh)gText.GetComponent(typeof(TextMesh))).text = "Gold: " + gm_Horde.gold;
+								((TextMesh)gText.GetComponent(typeof(TextMesh))).text = "Gold: " + PlayerGeneral.Gold;
 								
 								yield return new WaitForSeconds 	(1);
 								((TextMesh)gText.GetComponent(typeof(TextMesh))).text = string.Empty;

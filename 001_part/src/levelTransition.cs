@@ -145,10 +145,6 @@ public virtual    void  checkJarl (){
     if (  PlayerPrefs.GetInt("gem_2") == 0 ) return ;
 	if (  PlayerPrefs.GetInt("gem_3") == 0 ) return ;
 	
-	// This adds the saved total on top of the static count, which Start already loaded from the
-	// same key, so the stored kills are counted twice here.
-	enemiesKilled += PlayerPrefs.GetInt("enemiesKilled");
-	
 	// Full completion needs every collectible plus at least 100 kills.
 	if ( enemiesKilled < 100 ) return; // Else, faltam matar inimigos para fazer full 
 	PlayerPrefs.SetInt("jarl", 1 );

@@ -737,7 +737,7 @@ public class menuScript : MonoBehaviour
             if (hit.collider.tag == "ok")
                 {
                     // The literal text "null" is rejected the same way as an empty name.
-                    if (InputText.stringToEdit == "null" || InputText.stringToEdit == string.Empty)
+                    if (InputText.stringToEdit == "null" || string.IsNullOrEmpty(InputText.stringToEdit))
                         {
                         Instantiate(errorSound);
                         touchHere.text = "Name cannot be empty!\nTap to try again.";
