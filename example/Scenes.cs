@@ -78,7 +78,7 @@ public static class Scenes
 
 	public static void Intro()
 	{
-		MainCamera("Main Camera");
+		MainCamera("MainCamera");
 		var intro = Add<IntroScene>(Obj("Intro"));
 		intro.fadeIn = Obj("fadeIn", null, false);
 		intro.fadeOut = Obj("fadeOut");
@@ -88,7 +88,7 @@ public static class Scenes
 	/// <summary>The menu: menuScript on the main camera and every panel, hero and button that it uses.</summary>
 	public static void Menu()
 	{
-		var cam = MainCamera("Main Camera");
+		var cam = MainCamera("MainCamera");
 		var audio = Add<AudioSource>(cam);
 		var fade = Add<fadeInandOut>(cam);
 		fade.enabled = false;
@@ -202,7 +202,7 @@ public static class Scenes
 	/// <summary>The loading screen: loads the level that PlayerPrefs "levelName" names.</summary>
 	public static void Loading()
 	{
-		MainCamera("Main Camera");
+		MainCamera("MainCamera");
 		Add<loadingScene>(Obj("Loading"));
 	}
 }
