@@ -130,7 +130,7 @@ public static class Scenes
 		m.viking3Blocker = Obj("viking3Blocker", m.characters, false);
 		m.playButton = Button("playButton", "ChoosePlayer", m.characters);
 		m.newGame = Button("newGame", "ChoosePlayer", m.characters, false);
-		m.ok = Obj("ok", m.characters, false);
+		m.ok = Button("ok", "ChoosePlayer", m.characters, false);
 		m.infoBg = Obj("infoBg", m.characters, false);
 		m.campaignInfo = Text("campaignInfo", m.characters);
 		m.backAndforward = Obj("backAndforward", null, false);

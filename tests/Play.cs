@@ -17,12 +17,17 @@ public static class Play
 	/// <summary>A fresh run: the game's statics as at start, the engine reset, the intro loaded and, with wait, played into the menu.</summary>
 	public static void Start(bool toMenu = true)
 	{
+		Levels.Clear();
+		Host.LevelLoaded = Levels.Add;
 		for (int i = 0; i < statics.Length; i++) statics[i].SetValue(null, initial[i]);
 		Host.Log = TextWriter.Null;
 		UnityEngine.Random.seed = 1;
 		Game.Boot();
 		if (toMenu) Do("wait 3");
 	}
+
+	/// <summary>The levels loaded since the start, in order.</summary>
+	public static readonly System.Collections.Generic.List<string> Levels = new System.Collections.Generic.List<string>();
 
 	public static void Do(params string[] commands) { foreach (var c in commands) Game.Do(c); }
 

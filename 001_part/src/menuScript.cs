@@ -247,7 +247,6 @@ public class menuScript : MonoBehaviour
         english_02.SetActive(false);
         english_03.SetActive(false);
         optionsMenu.SetActive(false);
-        dreamlo.SetActive(false);
         CampaignSelHorde.SetActive(false);
         noYes.SetActive(false);
         ok.SetActive(false);
