@@ -43,6 +43,8 @@ public static class Level
 		gm.mainCamera = MainCamera("mainCamera");
 		gm.mainCamera.SetActive(false);
 		for (int i = 1; i <= 6; i++) Menu(gm, i);
+		// The pause menu set in the scene, which the knights keep.
+		gm.menu = gm.menu_01;
 		music.bgMusic = Clip("bgMusic");
 		music.combatMusic = Clip("combatMusic");
 		music.calm_01Music = Clip("calm_01Music");
