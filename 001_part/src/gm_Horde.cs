@@ -87,7 +87,6 @@ public class gm_Horde : MonoBehaviour {
 					// STRING = ALL + KILLED
 					
 					alreadyKilled = 0;
-					times = 0;
 					// this instnatiate varios
 					onceTimes = false;
 			
