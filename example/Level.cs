@@ -329,6 +329,7 @@ public static class Level
 		thief.goldText = DamageText("thiefText", thief.gameObject);
 		thief.audioFile = Sound("thiefAudio");
 		Enemy("taker", level, 300, player, gm, goldDrop).enemyIsTaker = true;
+		Gold("chest2", level, 50, "g_003", true);
 		return level;
 	}
 
@@ -363,7 +364,7 @@ public static class Level
 
 	static GameObject Horde(GameMaster gm, GameObject player, GameObject goldDrop)
 	{
-		var level = Obj("LevelPrefab_04");
+		var level = Obj("LevelPrefab_04", null, false);
 		var horde = Add<gm_Horde>(Obj("horde", level));
 		horde.countDownObj = Obj("countdown", level);
 		Add<countdownTimer>(horde.countDownObj).textMesh = Add<TextMesh>(horde.countDownObj);
