@@ -101,7 +101,6 @@ namespace UnityEngine
 		public bool Play(string animation) { playing = this[animation].name; return true; }
 		public void CrossFade(string animation) { Play(animation); }
 		public bool IsPlaying(string name) { return playing == name; }
-		public bool isPlaying { get { return playing != null; } }
 		public string playingClip { get { return playing; } }
 		internal override void AfterClone() { states = states.ToDictionary(p => p.Key, p => new AnimationState { name = p.Value.name, normalizedTime = p.Value.normalizedTime, length = p.Value.length }); }
 	}
@@ -118,11 +117,9 @@ namespace UnityEngine
 	public class TerrainData : Object
 	{
 		readonly Dictionary<int, int[,]> layers = new Dictionary<int, int[,]>();
-		int resolution = 16;
+		readonly int resolution = 16;
 		public int detailWidth { get { return resolution; } }
 		public int detailHeight { get { return resolution; } }
-		public int detailResolution { get { return resolution; } }
-		public void SetDetailResolution(int detailResolution, int resolutionPerPatch) { resolution = detailResolution; layers.Clear(); }
 
 		int[,] Layer(int layer)
 		{

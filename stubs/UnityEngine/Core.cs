@@ -97,8 +97,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -117,7 +115,7 @@ namespace UnityEngine
 					if (!Slab(ray.origin.x, ray.direction.x, min.x, max.x, ref near, ref far)) continue;
 					if (!Slab(ray.origin.y, ray.direction.y, min.y, max.y, ref near, ref far)) continue;
 					if (!Slab(ray.origin.z, ray.direction.z, min.z, max.z, ref near, ref far)) continue;
-					if (near < best) { best = near; hit = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near }; }
+					if (near < best) { best = near; hit = new RaycastHit { collider = c }; }
 				}
 			return hit.collider != null;
 		}
