@@ -263,7 +263,8 @@ public static class Level
 		Add<Animation>(door);
 		Add<jumpToLastFrame>(door).anim = "open";
 		var archer = Obj("archer", level);
-		Add<Animation>(archer);
+		// The archer's own clip, which its Animation plays on its own.
+		Add<Animation>(archer).Play("shoot");
 		var shot = Obj("shot", level);
 		Add<projectile>(shot).disabled = true;
 		Add<projectileSendMessage>(shot);

@@ -92,5 +92,7 @@ public static class Game
 		Console.WriteLine("active: " + string.Join(", ", Host.Objects.Where(o => o.activeInHierarchy).Select(o => o.name)));
 		foreach (var o in Host.Objects.Where(o => o.activeInHierarchy && o.GetComponent<TextMesh>() != null))
 			Console.WriteLine(o.name + ": " + o.GetComponent<TextMesh>().text.Replace("\n", "\\n"));
+		foreach (var o in Host.Objects.Where(o => o.activeInHierarchy && o.audio != null && o.audio.isPlaying))
+			Console.WriteLine(o.name + " plays " + o.audio.clip.name + " at volume " + o.audio.volume.ToString("0.00", CultureInfo.InvariantCulture));
 	}
 }

@@ -195,19 +195,21 @@ public class ProgressTests
 		Assert.True(Music().volume < 0.06f);
 		Until(() => Music().volume >= 1f - 1e-4f, 6);
 
-		// The fade-in ends by cancelling every invoke on its next step, so the next call waits for it.
-		Do("wait 0.5", "call GameMaster playCombat");
+		// A hit on the enemy fades to combat music at half the ceiling, and show tells what plays.
+		Do("touch enemy playerProjectile");
 		Until(() => Music().clip.name == "combatMusic", 6);
 		Until(() => Music().volume >= 0.5f - 1e-4f, 4);
-		Do("wait 1");
-		Assert.InRange(Music().volume, 0.5f - 1e-4f, 0.55f);
-		for (int i = gm.timeCountDown; i > 0; i--) Do("call GameMaster checkCombat");
-		Do("wait 3");
+		Assert.Contains("GameMaster plays combatMusic at volume 0.5", Output("show"));
+		// checkCombat counts down once a second, also after the toggle's CancelInvoke; a hit puts it back to 20.
+		Do("wait 3", "tap audio", "tap audio", "wait 5");
+		Assert.InRange(gm.timeCountDown, 11, 13);
+		Do("touch enemy playerProjectile", "wait 19.5");
 		Assert.Equal("combatMusic", Music().clip.name);
-		Assert.InRange(Music().volume, 0.5f - 1e-4f, 0.55f);
-		Do("call GameMaster checkCombat");
-		Until(() => Music().clip.name == "bgMusic", 4);
-		Until(() => Music().volume >= 1f - 1e-4f, 6);
+		Until(() => Music().clip.name == "bgMusic", 6);
+		Assert.False(gm.isInCombat || gm.alreadyInCombat);
+		// A hit while bgMusic still fades in brings combat music back.
+		Do("wait 3", "touch enemy playerProjectile");
+		Until(() => Music().clip.name == "combatMusic", 5);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -285,7 +287,6 @@ public class ProgressTests
 		Assert.False(Find("can").GetComponent<Rigidbody>().useGravity);
 		Do("touch civTrigger Player");
 		Assert.True(Active("civ") && Find("can").GetComponent<Rigidbody>().useGravity);
-		Find("archer").animation.Play("shoot");
 		Do("wait 1");
 		Assert.False(Find("shot").GetComponent<projectile>().disabled);
 		Assert.True(Find("flag").animation.IsPlaying("wave"));

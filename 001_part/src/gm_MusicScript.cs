@@ -142,6 +142,19 @@ public class gm_MusicScript : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
+		// A hit sets isInCombat: combat music fades in, and checkCombat counts down once a second
+		// while it is on. A fade's or the toggle's CancelInvoke() stops checkCombat, so it starts again.
+		if (this.isInCombat && !this.alreadyInCombat)
+		{
+			this.alreadyInCombat = true;
+			// A fade still running would cancel this one as it ends, so combat music fades from here.
+			this.CancelInvoke();
+			this.playCombat();
+		}
+		if (this.alreadyInCombat && !this.IsInvoking())
+		{
+			this.InvokeRepeating("checkCombat", 1, 1);
+		}
 		// Combat music runs at half the ceiling. Other clips keep whatever maxVolumeVar was last
 		// set to.
 		if (object.Equals(this.musicName, this.bgMusic))
