@@ -106,6 +106,17 @@ public class LevelTests
 		Assert.Same(Find("menu_04"), Gm.menu);
 		Assert.Equal(4, PlayerPrefs.GetInt("isInLevel"));
 
+		// Horde with the other heroes, which the menu doesn't offer: set up as it would be. The horde player is on.
+		foreach (var hero in new[] { "barbarian_04", "barbarian_09" })
+		{
+			Start();
+			PlayerPrefs.SetInt("GameMode", 1);
+			PlayerPrefs.SetString("charSel", hero);
+			Host.LoadLevel("City Final");
+			Do("wait 0.1");
+			Shown(true, hero, "LevelPrefab_04", "player_04");
+		}
+
 		// Free play with the second hero: only the free-play gold is shown.
 		Enter(0.5f, "call MainCamera simularFinished", "tap Play", "tap Select", "tap forward", "tap ChoosePlayer");
 		Assert.Equal(2, Gm.GameMode);
@@ -145,7 +156,10 @@ public class LevelTests
 		Assert.Equal(0f, Time.timeScale);
 		Shown(true, "menu_01");
 		Assert.Equal("The gate is locked. Destroy it!", Gm.textWarning.text);
-		Do("tap pause", "wait 0.1");
+		// Escape again while paused does nothing, so the resume holds.
+		Do("key Escape", "tap pause", "wait 0.2");
+		Assert.Equal(1f, Time.timeScale);
+		Shown(false, "menu_01");
 		Assert.Equal("The gate is locked. Destroy it!", Gm.textWarning.text);
 		Do("button Pause", "wait 0.1", "tap Menu", "wait 0.1");
 		Assert.Equal("Menu", Application.loadedLevelName);
@@ -298,7 +312,10 @@ public class LevelTests
 		Assert.Equal("", Gm.textWarning.text);
 		Assert.False(Find("PLAYER").GetComponent<DemoRpgCharaJS>().enabled);
 		Assert.False(Find("PLAYER").GetComponent<GunJS>().enabled);
+		// The death sequence runs once: a full special bar no longer revives.
+		PlayerGeneral.specialBar = 51;
 		Do("wait 1.9");
+		Assert.Equal(51, PlayerGeneral.specialBar);
 		Shown(false, "menu_01");
 		Do("wait 0.1");
 		Shown(true, "menu_01", "deathmenu");

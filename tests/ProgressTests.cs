@@ -224,6 +224,10 @@ public class ProgressTests
 		Assert.Equal("calm_01Music", Music().clip.name);
 		Assert.Equal(0f, Music().volume);
 		Assert.True(Active("audioOff02") && !Active("audioOn02"));
+		// Muted, a new track starts silent.
+		Do("call GameMaster playCalm02", "wait 3");
+		Assert.Equal("calm_02Music", Music().clip.name);
+		Assert.Equal(0f, Music().volume);
 		Do("tap audio");
 		Assert.Equal(0.5f, Music().volume);
 
@@ -284,7 +288,8 @@ public class ProgressTests
 		Assert.True(Find("potion").collider.enabled);
 		Do("touch potion Player");
 		Assert.False(Find("potion").collider.enabled);
-		Assert.False(Find("can").GetComponent<Rigidbody>().useGravity);
+		Do("touch civTrigger enemyProjectile");
+		Assert.False(Active("civ") || Find("can").GetComponent<Rigidbody>().useGravity);
 		Do("touch civTrigger Player");
 		Assert.True(Active("civ") && Find("can").GetComponent<Rigidbody>().useGravity);
 		Do("wait 1");

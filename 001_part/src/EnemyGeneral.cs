@@ -126,7 +126,7 @@ public class EnemyGeneral : MonoBehaviour
 	public virtual void checkAgain ()
 	{
 		// Repeats until the condition holds, then starts the damage and cancels its own invoke.
-		if (character.animation ["attack1"].normalizedTime >= 0.15f || character.animation ["attack2"].normalizedTime >= 0.15f || character.animation ["attack3"].normalizedTime < 0.15f) {
+		if (character.animation ["attack1"].normalizedTime >= 0.15f || character.animation ["attack2"].normalizedTime >= 0.15f || character.animation ["attack3"].normalizedTime >= 0.15f) {
 			StartCoroutine (isDamaged ());
 			CancelInvoke ("checkAgain");
 		}
@@ -200,7 +200,7 @@ public class EnemyGeneral : MonoBehaviour
 		}
 		print (n);
 		if (isPlayers) {
-			// At exactly 15*lvl both branches run, so both effects spawn and yorn ends true.
+			// Up to 15*lvl the weak effect spawns, above it the strong one.
 			if (n <= 15 * lvl) {
 				if (!isBarbarian)
 					Instantiate (sword_01, gameObject.transform.position, gameObject.transform.rotation);
@@ -208,7 +208,7 @@ public class EnemyGeneral : MonoBehaviour
 					Instantiate (axe_01, gameObject.transform.position, gameObject.transform.rotation);
 				sendMessageScript.yorn = false;
 			}
-			if (n >= 15 * lvl) {
+			if (n > 15 * lvl) {
 				if (!isBarbarian)
 					Instantiate (sword_02, gameObject.transform.position, gameObject.transform.rotation);
 				else

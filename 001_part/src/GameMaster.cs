@@ -148,7 +148,7 @@ public class GameMaster : MonoBehaviour {
 		}
 
 
-		if(Input.GetKeyDown(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape) && isPaused == false)
 		{
 			Instantiate(clickAudio);
 			PlayerGeneral = (PlayerGeneral)GameObject.Find("PLAYER").GetComponent("PlayerGeneral");
@@ -295,13 +295,13 @@ public class GameMaster : MonoBehaviour {
 		if (charID == "barbarian_04"){
 			player_01.SetActive(false); player_03.SetActive(false); player_04.SetActive(false);
 			if (GameMode == 0 || GameMode == 2) { PlayerPrefs.SetInt("isInLevel", 2); LevelPrefab_02.SetActive(true);	 player_02.SetActive(true);}
-			if (GameMode == 1) { PlayerPrefs.SetInt("isInLevel", 4); LevelPrefab_04.SetActive(true); player_02.SetActive(false);}
+			if (GameMode == 1) { PlayerPrefs.SetInt("isInLevel", 4); LevelPrefab_04.SetActive(true); player_02.SetActive(false); player_04.SetActive(true);}
 		
 		}
 		if (charID == "barbarian_09"){
 			player_01.SetActive(false); player_02.SetActive(false); player_04.SetActive(false);
 			if (GameMode == 0 || GameMode == 2){ PlayerPrefs.SetInt("isInLevel", 3); LevelPrefab_03.SetActive(true);		player_03.SetActive(true);}
-			if (GameMode == 1) { PlayerPrefs.SetInt("isInLevel", 4); LevelPrefab_04.SetActive(true); player_03.SetActive(false);}
+			if (GameMode == 1) { PlayerPrefs.SetInt("isInLevel", 4); LevelPrefab_04.SetActive(true); player_03.SetActive(false); player_04.SetActive(true);}
 		
 		}
 

@@ -300,8 +300,10 @@ public class PlayerGeneral : MonoBehaviour
 			StartCoroutine_Auto(doSpecial());
 		}
 		
-		if(playerLife <= 0)
+		// isDead starts the death sequence once; Start clears it for the next run.
+		if(playerLife <= 0 && isDead == false)
     	{
+			isDead = true;
 			StartCoroutine_Auto(Death());
     	}
 	}

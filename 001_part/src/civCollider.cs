@@ -24,11 +24,11 @@ public partial class civCollider : MonoBehaviour
 	public virtual void OnTriggerEnter (Collider col)
 	{
 	
-	if(col.tag == "Player" || !string.IsNullOrEmpty("Mate")){
+	if(col.tag == "Player" || col.tag == "Mate"){
 			vaiPorra();
 		}
 		
-		else if(col.tag == "TeamMate" || !string.IsNullOrEmpty("Mate")){
+		else if(col.tag == "TeamMate" || col.tag == "Mate"){
 			vaiPorra();
 		}
 	}

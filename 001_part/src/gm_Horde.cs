@@ -150,9 +150,12 @@ public class gm_Horde : MonoBehaviour {
 					// startGame runs while "Wave N" is still showing; that text is cleared 3
 					// seconds later.
 					startGame();
+					// As in waveIs, the gold text waits until the wave message is cleared.
+					updateTextInfo = false;
 					
 					yield return new WaitForSeconds 	(  3  );
 					( ( TextMesh )countDownObj.GetComponent ( typeof ( TextMesh ))).text = string.Empty;
+					updateTextInfo = true;
 					
 	}
 

@@ -240,7 +240,11 @@ public class gm_MusicScript : UnityEngine.MonoBehaviour
 				this.audio.loop = true;
 				this.audio.clip = this.musicName;
 				this.audio.Play();
-				this.InvokeRepeating("turnOn", 0.25f, 0.25f);
+				// While the music is muted (Music 1) the new clip stays silent.
+				if (this.music != 1)
+				{
+					this.InvokeRepeating("turnOn", 0.25f, 0.25f);
+				}
 			}
 		}
 	}

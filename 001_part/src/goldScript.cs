@@ -30,13 +30,13 @@ public class goldScript : UnityEngine.MonoBehaviour
 		{
 			if (!object.ReferenceEquals(this.goldNumber, null))
 			{
-				if (object.ReferenceEquals(UnityEngine.PlayerPrefs.GetString(this.goldNumber), null))
+				if (string.IsNullOrEmpty(UnityEngine.PlayerPrefs.GetString(this.goldNumber)))
 				{
 					UnityEngine.PlayerPrefs.SetString(this.goldNumber, "false");
 				}
-				// Entering with isInLevel 1 clears the saved flag, so the pickup is available
+				// Entering with isInLevel 1 or 4 clears the saved flag, so the pickup is available
 				// again.
-				if (UnityEngine.PlayerPrefs.GetInt("isInLevel") == 1 || object.Equals(UnityEngine.PlayerPrefs.GetInt("isInLevel"), "4"))
+				if (UnityEngine.PlayerPrefs.GetInt("isInLevel") == 1 || UnityEngine.PlayerPrefs.GetInt("isInLevel") == 4)
 				{
 					UnityEngine.PlayerPrefs.SetString(this.goldNumber, "false");
 				}

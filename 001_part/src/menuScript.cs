@@ -901,7 +901,8 @@ public class menuScript : MonoBehaviour
                 }
                 else
                 {
-                    playButton.SetActive(true);
+                    // As on the way forward, play stays hidden while the second hero is locked.
+                    playButton.SetActive(PlayerPrefs.GetInt("Viking2") == 1);
                     ok.SetActive(false);
                 }
         }
