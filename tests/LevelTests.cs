@@ -24,6 +24,16 @@ public class LevelTests
 		Enter(3, "call MainCamera simularFinished", hard ? "tap Options" : "", hard ? "tap hard" : "", hard ? "tap Menu" : "", "tap Play", "tap HordeMode");
 	}
 
+	/// <summary>Horde with a hero that the menu's HordeMode never stores: the prefs set as it would set them, then the level loaded.</summary>
+	static void HordeAs(string hero, float seconds)
+	{
+		Start();
+		PlayerPrefs.SetInt("GameMode", 1);
+		PlayerPrefs.SetString("charSel", hero);
+		Host.LoadLevel("City Final");
+		Do("wait " + seconds);
+	}
+
 	/// <summary>What isDamaged takes for a hit with Random seeded to seed: a halved 0..99 roll, scaled by type, 90% for non-barbarians.</summary>
 	static int Expected(int seed, int type, bool barbarian)
 	{
@@ -106,14 +116,10 @@ public class LevelTests
 		Assert.Same(Find("menu_04"), Gm.menu);
 		Assert.Equal(4, PlayerPrefs.GetInt("isInLevel"));
 
-		// Horde with the other heroes, which the menu doesn't offer: set up as it would be. The horde player is on.
+		// Horde with the other heroes: the horde player is on.
 		foreach (var hero in new[] { "barbarian_04", "barbarian_09" })
 		{
-			Start();
-			PlayerPrefs.SetInt("GameMode", 1);
-			PlayerPrefs.SetString("charSel", hero);
-			Host.LoadLevel("City Final");
-			Do("wait 0.1");
+			HordeAs(hero, 0.1f);
 			Shown(true, hero, "LevelPrefab_04", "player_04");
 		}
 
@@ -225,12 +231,8 @@ public class LevelTests
 		Do("touch PLAYER playerProjectile");
 		Assert.Equal(life, Pg.playerLife);
 
-		// A knight, who has no menu path: set up as the menu would for horde.
-		Start();
-		PlayerPrefs.SetInt("GameMode", 1);
-		PlayerPrefs.SetString("charSel", "FH_Knights_01");
-		Host.LoadLevel("City Final");
-		Do("wait 3");
+		// A knight, who has no menu path.
+		HordeAs("FH_Knights_01", 3);
 		Assert.False(Gm.isBarbarian);
 		Shown(true, "FH_Knights_01", "LevelPrefab_04", "player_04");
 		Shown(false, "barbarian_03", "player_01");
